@@ -1,0 +1,22 @@
+using DataLayer;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+
+namespace DataLayer.Migrations.MySql
+{
+    public partial class AddKeyInClient : Migration
+    {
+        /// <summary>
+        /// EF Core creates migrations through reflection, which requires this public parameterless
+        /// constructor.
+        /// </summary>
+        public AddKeyInClient()
+        {
+            
+        }
+    }
+}
