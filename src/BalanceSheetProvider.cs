@@ -1,5 +1,4 @@
 using EntityLayer;
-using EntityLayer.MessageTransferObject;
 using EntityLayer.TableEntity;
 using log4net;
 using Microsoft.EntityFrameworkCore.Query.SqlExpressions;
@@ -8,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using AldavelBusinessSuit.Common;
+using Common;
 
 namespace DataLayer
 {
@@ -73,7 +72,7 @@ namespace DataLayer
         /// <returns></returns>
         public static bool AddOrModifyTransaction(List<BalanceSheetEntity> body)
         {
-            return BalanceSheetProvider.AddOrModifyTransaction(body);
+            return AddOrModifyBalanceSheet(body, CommonInfo.SelectedCompanyId);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using CommonLib;
 using DataLayer.Migrations;
 using EntityLayer;
-using EntityLayer.EntityProviders;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using System.Data.Common;

@@ -1,0 +1,6 @@
+namespace CommonLib
+{
+    public interface IFileConfig
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace CommonLib
+{
+    public enum SoftwareType
+    {
+        Trial,
+        Licensed,
+        Montly,
+        Daily
+    }
+}

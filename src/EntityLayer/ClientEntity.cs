@@ -1,0 +1,7 @@
+namespace EntityLayer
+{
+    public class ClientEntity
+    {
+        public string Id { get; set; } = Guid.NewGuid().ToString();
+    }
+}
