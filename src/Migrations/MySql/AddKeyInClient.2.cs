@@ -8,6 +8,8 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace DataLayer.Migrations.MySql
 {
+    [DbContext(typeof(MySQLInventoryContext))]
+    [Migration("20260801000001_AddKeyInClient")]
     public partial class AddKeyInClient : Migration
     {
         /// <summary>

@@ -9,6 +9,1403 @@ namespace DataLayer.Migrations.MySql
     public partial class AddKeyInClient : Migration
     {
         /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AlterColumn<string>(
+                name: "Id",
+                table: "CompanyInformation",
+                type: "varchar(255)",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int")
+                .OldAnnotation("MySQL:ValueGenerationStrategy", MySQLValueGenerationStrategy.IdentityColumn);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Id",
+                table: "Partners",
+                type: "varchar(255)",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int")
+                .OldAnnotation("MySQL:ValueGenerationStrategy", MySQLValueGenerationStrategy.IdentityColumn);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Id",
+                table: "ProdCategory",
+                type: "varchar(255)",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int")
+                .OldAnnotation("MySQL:ValueGenerationStrategy", MySQLValueGenerationStrategy.IdentityColumn);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Id",
+                table: "Products",
+                type: "varchar(255)",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int")
+                .OldAnnotation("MySQL:ValueGenerationStrategy", MySQLValueGenerationStrategy.IdentityColumn);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "CategoryId",
+                table: "Products",
+                type: "longtext",
+                nullable: true,
+                oldClrType: typeof(int),
+                oldType: "int",
+                oldDefaultValue: 0);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Unit",
+                table: "Products",
+                type: "longtext",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int");
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Id",
+                table: "TransactionBody",
+                type: "varchar(255)",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int")
+                .OldAnnotation("MySQL:ValueGenerationStrategy", MySQLValueGenerationStrategy.IdentityColumn);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "ProductId",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true,
+                oldClrType: typeof(int),
+                oldType: "int",
+                oldDefaultValue: 0);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "TransactionId",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int");
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Id",
+                table: "TransactionHeader",
+                type: "varchar(255)",
+                nullable: false,
+                oldClrType: typeof(int),
+                oldType: "int")
+                .OldAnnotation("MySQL:ValueGenerationStrategy", MySQLValueGenerationStrategy.IdentityColumn);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "PartnerId",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true,
+                oldClrType: typeof(int),
+                oldType: "int",
+                oldDefaultValue: 0);
+
+            migrationBuilder.RenameColumn(
+                name: "Code",
+                table: "Partners",
+                newName: "RowIdUserWise");
+
+            migrationBuilder.RenameColumn(
+                name: "Dealer",
+                table: "Partners",
+                newName: "Supplier");
+
+            migrationBuilder.RenameColumn(
+                name: "SellPrice",
+                table: "Products",
+                newName: "SellPriceB");
+
+            migrationBuilder.RenameColumn(
+                name: "TabletsInStrip",
+                table: "Products",
+                newName: "SellPriceC");
+
+            migrationBuilder.RenameColumn(
+                name: "StripCount",
+                table: "TransactionBody",
+                newName: "Weight");
+
+            migrationBuilder.AddColumn<string>(
+                name: "UPIId",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "TermsAndConditions",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<byte[]>(
+                name: "StampLogo",
+                table: "CompanyInformation",
+                type: "longblob",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "RowIdUserWise",
+                table: "CompanyInformation",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PanCardNumber",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<byte[]>(
+                name: "Logo1",
+                table: "CompanyInformation",
+                type: "longblob",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LicenseNumber",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "LastUpdatedTime",
+                table: "CompanyInformation",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LastUpdatedBy",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsUpdated",
+                table: "CompanyInformation",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsPrimaryCompany",
+                table: "CompanyInformation",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "CompanyInformation",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Guid",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "GSPUserName",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "GSPPassword",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedTime",
+                table: "CompanyInformation",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CreatedBy",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CompanyId",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ClientId",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ClientEntityId",
+                table: "CompanyInformation",
+                type: "varchar(255)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "City",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "BankName",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "BankIFSCCode",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "BankBranch",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "BankAccountNumber",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "AccountHolderName",
+                table: "CompanyInformation",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "ReceivePay",
+                table: "Partners",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Pincode",
+                table: "Partners",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "OpeningBalance",
+                table: "Partners",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LicenseNumber",
+                table: "Partners",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "LastUpdatedTime",
+                table: "Partners",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LastUpdatedBy",
+                table: "Partners",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsUpdated",
+                table: "Partners",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "Partners",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Guid",
+                table: "Partners",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedTime",
+                table: "Partners",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CreatedBy",
+                table: "Partners",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CompanyId",
+                table: "Partners",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "AdhaarNumber",
+                table: "Partners",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "RowIdUserWise",
+                table: "ProdCategory",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "LastUpdatedTime",
+                table: "ProdCategory",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LastUpdatedBy",
+                table: "ProdCategory",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsUpdated",
+                table: "ProdCategory",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "ProdCategory",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Guid",
+                table: "ProdCategory",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedTime",
+                table: "ProdCategory",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CreatedBy",
+                table: "ProdCategory",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CompanyId",
+                table: "ProdCategory",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Weight",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "SupplierName",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "SupplierId",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "SubCategoryId",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "SizeName",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "SellPriceA",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "SecondUnit",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "RowIdUserWise",
+                table: "Products",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "RemainingQuantity",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Quantity",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "ProductType",
+                table: "Products",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ProductSubCategoryEntityId",
+                table: "Products",
+                type: "varchar(255)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ProductCategoryEntityId",
+                table: "Products",
+                type: "varchar(255)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Pack",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "MRP",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "MFGDate",
+                table: "Products",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "LastUpdatedTime",
+                table: "Products",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LastUpdatedBy",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsUpdated",
+                table: "Products",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsSupplierName",
+                table: "Products",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "Products",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<byte[]>(
+                name: "Image",
+                table: "Products",
+                type: "longblob",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HSNCode",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Guid",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Discount",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedTime",
+                table: "Products",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CreatedBy",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CompanyId",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Commission",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "CESS",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "BrandName",
+                table: "Products",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "AverageCostPrice",
+                table: "Products",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Unit",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "SubCategoryId",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "SizeName",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "RowIdUserWise",
+                table: "TransactionBody",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "RequestedQuantity",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ProductName",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ProductCode",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PartnerName",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PartnerId",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Pack",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "NetRate",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "MRP",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "MFR",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "MFGDate",
+                table: "TransactionBody",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "LastUpdatedTime",
+                table: "TransactionBody",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LastUpdatedBy",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Labour",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsUpdated",
+                table: "TransactionBody",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "TransactionBody",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsAvergateCostCalculated",
+                table: "TransactionBody",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<byte[]>(
+                name: "Image",
+                table: "TransactionBody",
+                type: "longblob",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HSNCode",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Guid",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "GSTTaxSlab",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Free",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "ExpiryDate",
+                table: "TransactionBody",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "DiscountType",
+                table: "TransactionBody",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Discount",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedTime",
+                table: "TransactionBody",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CreatedBy",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CompanyId",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Commission",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CategoryId",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Category",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "CESS",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "BrandName",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "BatchNumber",
+                table: "TransactionBody",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "AmountWithTax",
+                table: "TransactionBody",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "VehicleNumber",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "ValidUpto",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "UnitofManufacture",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "TransporterId",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Transporter",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "StateCode",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ShippedToName",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ShippedToAddress",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "SGST",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "RowIdUserWise",
+                table: "TransactionHeader",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "RoundOff",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ReferenceNumber",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ReceivedAmount",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ProductName",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ProductId",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "PriceCategory",
+                table: "TransactionHeader",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PlaceOfSupply",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PhoneNumber",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PaymentTransactionId",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PartyName",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PaidTo",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "PaidBy",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "OrderDate",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "NameOfReceiver",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "LastUpdatedTime",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LastUpdatedBy",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsWorkOrderCompleted",
+                table: "TransactionHeader",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsUpdated",
+                table: "TransactionHeader",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "TransactionHeader",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsCancelledEWayBill",
+                table: "TransactionHeader",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsBillOfMaterrialIssued",
+                table: "TransactionHeader",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<int>(
+                name: "InvoiceType",
+                table: "TransactionHeader",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<string>(
+                name: "InvoiceNumber",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "InvoiceDate",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "InsurancePercent",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "InsuranceAmount",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "IGST",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Guid",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "GSTNumber",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "EwayBillDate",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "EWayBillNumber",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Distance",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "DispatchFrom",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "DiscountType",
+                table: "TransactionHeader",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "DiscountOnTotal",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "DateAndTimeOfSupply",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedTime",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CreatedBy",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CompanyId",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CancelEwayBillDate",
+                table: "TransactionHeader",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "CGST",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "CESS2",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "CESS1",
+                table: "TransactionHeader",
+                type: "decimal(18,2)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "AdhaarNumber",
+                table: "TransactionHeader",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "AccountType",
+                table: "TransactionHeader",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<int>(
+                name: "RowIdUserWise",
+                table: "Users",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<int>(
+                name: "Role",
+                table: "Users",
+                type: "int",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "LastUpdatedTime",
+                table: "Users",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "LastUpdatedBy",
+                table: "Users",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsUpdated",
+                table: "Users",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "Users",
+                type: "tinyint(1)",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Id",
+                table: "Users",
+                type: "varchar(255)",
+                nullable: false,
+                defaultValue: "");
+
+            migrationBuilder.AddColumn<string>(
+                name: "Guid",
+                table: "Users",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedTime",
+                table: "Users",
+                type: "datetime(6)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CreatedBy",
+                table: "Users",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "CompanyId",
+                table: "Users",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ClientId",
+                table: "Users",
+                type: "longtext",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ClientEntityId",
+                table: "Users",
+                type: "varchar(255)",
+                nullable: true);
+
+            migrationBuilder.CreateIndex(
+                name: "IX_CompanyInformation_ClientEntityId",
+                table: "CompanyInformation",
+                column: "ClientEntityId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Products_ProductSubCategoryEntityId",
+                table: "Products",
+                column: "ProductSubCategoryEntityId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Products_ProductCategoryEntityId",
+                table: "Products",
+                column: "ProductCategoryEntityId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Users_ClientEntityId",
+                table: "Users",
+                column: "ClientEntityId");
+
+            migrationBuilder.CreateTable(
+                name: "TransactionProductCode",
+                columns: table => new
+                {
+                    Id = table.Column<string>(type: "varchar(255)", nullable: false),
+                    ProductCodeId = table.Column<string>(type: "longtext", nullable: true),
+                    TransactionType = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_TransactionProductCode", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "ProductCode",
+                columns: table => new
+                {
+                    Id = table.Column<string>(type: "varchar(255)", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ProductCode", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "ProdSubCategory",
+                columns: table => new
+                {
+                    Id = table.Column<string>(type: "varchar(255)", nullable: false),
+                    Name = table.Column<string>(type: "longtext", nullable: true),
+                    CategoryId = table.Column<string>(type: "longtext", nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ProdSubCategory", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "Clients",
+                columns: table => new
+                {
+                    Id = table.Column<string>(type: "varchar(255)", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_Clients", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "Barcodes",
+                columns: table => new
+                {
+                    Id = table.Column<string>(type: "varchar(255)", nullable: false),
+                    CreatedTime = table.Column<DateTime>(type: "datetime(6)", nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_Barcodes", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "BalanceSheet",
+                columns: table => new
+                {
+                    Id = table.Column<string>(type: "varchar(255)", nullable: false),
+                    CompanyId = table.Column<string>(type: "longtext", nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_BalanceSheet", x => x.Id);
+                });
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_Users_Clients_ClientEntityId",
+                table: "Users",
+                column: "ClientEntityId",
+                principalTable: "Clients",
+                principalColumn: "Id");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_Products_ProdSubCategory_ProductSubCategoryEntityId",
+                table: "Products",
+                column: "ProductSubCategoryEntityId",
+                principalTable: "ProdSubCategory",
+                principalColumn: "Id");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_Products_ProdCategory_ProductCategoryEntityId",
+                table: "Products",
+                column: "ProductCategoryEntityId",
+                principalTable: "ProdCategory",
+                principalColumn: "Id");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_CompanyInformation_Clients_ClientEntityId",
+                table: "CompanyInformation",
+                column: "ClientEntityId",
+                principalTable: "Clients",
+                principalColumn: "Id");
+        }
+
+        /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
             // Foreign keys are removed first because MySQL will not drop a referenced table, or an
