@@ -208,8 +208,7 @@ namespace DataLayer
 
                 }
 
-                // The descending branch always orders by Name, whatever column was requested.
-                listProductCategory = (from p in contex.ProductSubCategories.OrderByDescending(pc => pc.Name).Where(condition).Skip(startingIndex)
+                listProductCategory = (from p in contex.ProductSubCategories.OrderByDescending(orderExpresion).Where(condition).Skip(startingIndex)
                                        .Take(numberOfRecords)
                                        select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
                 return listProductCategory;

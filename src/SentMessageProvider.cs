@@ -127,7 +127,6 @@ namespace DataLayer
                     }
                     return listMessage;
                 }
-                // Unlike the subcategory list, descending order here uses the requested column.
                 var listMessageIds2 = (from p in contex.SentMessage.OrderByDescending(orderExpresion).Where(condition).Skip(startingIndex).Take(numberOfRecords)
                                        select new { Message = p });
                 foreach (var i in listMessageIds2)

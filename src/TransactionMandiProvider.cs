@@ -159,7 +159,7 @@ namespace DataLayer
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
                 // With no sort direction, the page is taken first and then grouped by Date. One
-                // empty entry is added per distinct date; no header data is carried.
+                // entry is added per distinct date, carrying a header with that date.
                 if (filter.ListSortDirection == null)
                 {
                     var x = CommonProviderFunc.GetExpressionForCompany();
@@ -170,7 +170,7 @@ namespace DataLayer
                                                                .GroupBy(h => h.Date);
                     foreach (var record in transactionHeads.Select(g => new { Date = g.Key }))
                     {
-                        result.Add(new TransactionHeadListEntity(null, null));
+                        result.Add(new TransactionHeadListEntity(new TransactionHeadEntity { Date = record.Date }, null));
                     }
                     result.Sort();
                     return result;
