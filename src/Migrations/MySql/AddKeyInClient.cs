@@ -111,27 +111,32 @@ namespace DataLayer.Migrations.MySql
             migrationBuilder.RenameColumn(
                 name: "Code",
                 table: "Partners",
-                newName: "RowIdUserWise");
+                newName: "RowIdUserWise")
+                .Annotation("Relational:ColumnType", "int");
 
             migrationBuilder.RenameColumn(
                 name: "Dealer",
                 table: "Partners",
-                newName: "Supplier");
+                newName: "Supplier")
+                .Annotation("Relational:ColumnType", "longtext");
 
             migrationBuilder.RenameColumn(
                 name: "SellPrice",
                 table: "Products",
-                newName: "SellPriceB");
+                newName: "SellPriceB")
+                .Annotation("Relational:ColumnType", "decimal(18,2)");
 
             migrationBuilder.RenameColumn(
                 name: "TabletsInStrip",
                 table: "Products",
-                newName: "SellPriceC");
+                newName: "SellPriceC")
+                .Annotation("Relational:ColumnType", "decimal(18,2)");
 
             migrationBuilder.RenameColumn(
                 name: "StripCount",
                 table: "TransactionBody",
-                newName: "Weight");
+                newName: "Weight")
+                .Annotation("Relational:ColumnType", "decimal(18,2)");
 
             migrationBuilder.AddColumn<string>(
                 name: "UPIId",
@@ -2247,32 +2252,37 @@ namespace DataLayer.Migrations.MySql
             migrationBuilder.RenameColumn(
                 name: "Weight",
                 table: "TransactionBody",
-                newName: "StripCount");
+                newName: "StripCount")
+                .Annotation("Relational:ColumnType", "decimal(18,2)");
 
             // SellPriceC becomes TabletsInStrip, and the next call turns SellPriceB into
             // SellPrice. Both keep their data and their current column type.
             migrationBuilder.RenameColumn(
                 name: "SellPriceC",
                 table: "Products",
-                newName: "TabletsInStrip");
+                newName: "TabletsInStrip")
+                .Annotation("Relational:ColumnType", "decimal(18,2)");
 
             migrationBuilder.RenameColumn(
                 name: "SellPriceB",
                 table: "Products",
-                newName: "SellPrice");
+                newName: "SellPrice")
+                .Annotation("Relational:ColumnType", "decimal(18,2)");
 
             // Supplier becomes Dealer with its existing values unchanged.
             migrationBuilder.RenameColumn(
                 name: "Supplier",
                 table: "Partners",
-                newName: "Dealer");
+                newName: "Dealer")
+                .Annotation("Relational:ColumnType", "longtext");
 
             // Partners.RowIdUserWise becomes Code rather than being dropped as in the other
             // tables.
             migrationBuilder.RenameColumn(
                 name: "RowIdUserWise",
                 table: "Partners",
-                newName: "Code");
+                newName: "Code")
+                .Annotation("Relational:ColumnType", "int");
 
             // This goes from nullable longtext to non-null int, with 0 as the column default.
             // Every stored value must read as an integer for the conversion to keep it.
