@@ -56,9 +56,10 @@ namespace DataLayer
                     if (records.Count == 0)
                         return false;
 
+                    var properties = EntityCloner.GetProperties(typeof(T));
                     foreach (var record in records)
                     {
-                        foreach (var property in EntityCloner.GetProperties(typeof(T)))
+                        foreach (var property in properties)
                         {
                             property.SetValue(record, property.GetValue(entity));
                         }
