@@ -76,9 +76,8 @@ namespace DataLayer
                             IQueryable<AlternateUnitEntity> query = from p in db.AlternateUnit
                                 where p.Id == alternateUnitId
                                 select p;
-                            // An id with no matching row makes this line throw, and the catch logs
-                            // the error, rolls back and rethrows.
-                            alternateUnitName = query.FirstOrDefault().Name;
+                            // An id with no matching row gives a null name.
+                            alternateUnitName = query.FirstOrDefault()?.Name;
                             transaction.Commit();
                         }
                         catch (Exception exc)

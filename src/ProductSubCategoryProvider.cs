@@ -59,9 +59,8 @@ namespace DataLayer
 
         }
         /// <summary>
-        /// Returns the name for a subcategory id, or null when the id is null or empty. An id with
-        /// no matching row makes subCategory null and the next line throws, which is logged and
-        /// rethrown.
+        /// Returns the name for a subcategory id, or null when the id is null or empty or has no
+        /// matching row.
         /// </summary>
         public static string GetName(string subCategoryId)
         {
@@ -77,7 +76,7 @@ namespace DataLayer
                         {
                             var product = from p in contex.ProductSubCategories where p.Id == subCategoryId select p;
                             var subCategory = product.FirstOrDefault();
-                            name = subCategory.Name;
+                            name = subCategory?.Name;
 
                             trans.Commit();
                         }

@@ -73,7 +73,7 @@ namespace DataLayer
                         try
                         {
                             var source = context.Unit.Where(p => p.Id == unitId);
-                            result = source.FirstOrDefault().Name;
+                            result = source.FirstOrDefault()?.Name;
 
                             transaction.Commit();
                         }

@@ -102,9 +102,9 @@ namespace DataLayer.Tests
             Assert.False(AlternateUnitProvider.Remove(new AlternateUnitEntity { Id = "unknown" }));
             Assert.False(ProductSubCategoryProvider.Remove(new ProductSubCategoryEntity { Id = "unknown" }));
 
-            Assert.ThrowsAny<NullReferenceException>(() => UnitProvider.GetName("unknown"));
-            Assert.ThrowsAny<NullReferenceException>(() => AlternateUnitProvider.GetName("unknown"));
-            Assert.ThrowsAny<NullReferenceException>(() => ProductSubCategoryProvider.GetName("unknown"));
+            Assert.Null(UnitProvider.GetName("unknown"));
+            Assert.Null(AlternateUnitProvider.GetName("unknown"));
+            Assert.Null(ProductSubCategoryProvider.GetName("unknown"));
         }
 
         [Fact]
