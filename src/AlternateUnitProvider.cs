@@ -154,10 +154,10 @@ namespace DataLayer
             List<AlternateUnitEntity> list = new List<AlternateUnitEntity>();
             using (var context = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                // Without a sort direction the page comes in whatever order the database returns.
+                // Without a sort direction the page follows the Id order.
                 if (sort_data == null || sort_data.ListSortDirection == null)
                 {
-                    list = context.AlternateUnit.Where(condition).Skip(startingIndex).Take(numberOfRecords).Select(p =>
+                    list = context.AlternateUnit.Where(condition).OrderBy(p => p.Id).Skip(startingIndex).Take(numberOfRecords).Select(p =>
                         new AlternateUnitEntity
                         {
                             Name = p.Name,

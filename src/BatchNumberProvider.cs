@@ -153,8 +153,8 @@ namespace DataLayer
             {
                 if (sortParam == null || sortParam.ListSortDirection == null)
                 {
-                    // With no sort direction, pages follow whatever order the database returns.
-                    foreach (var p in db.BatchNumbers.Where(condition).Skip(startingIndex).Take(numberOfRecords).Select(p => new { BatchNumber = p }))
+                    // With no sort direction, pages follow the Id order.
+                    foreach (var p in db.BatchNumbers.Where(condition).OrderBy(p => p.Id).Skip(startingIndex).Take(numberOfRecords).Select(p => new { BatchNumber = p }))
                         batchNumberList.Add(p.BatchNumber);
                 }
                 else

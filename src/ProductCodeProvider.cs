@@ -217,11 +217,10 @@ namespace DataLayer
 
 			using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
 			{
-				// With no sort direction the rows are paged in whatever order the database
-				// returns, so pages may not be stable between calls.
+				// With no sort direction the rows are paged in Id order.
 				if (sortingData == null || sortingData.ListSortDirection == null)
 				{
-					var productCodes = db.ProductCodes.Where(condition).Skip(startingIndex).Take(numberOfRecords).Select(p => new { ProductCode = p });
+					var productCodes = db.ProductCodes.Where(condition).OrderBy(p => p.Id).Skip(startingIndex).Take(numberOfRecords).Select(p => new { ProductCode = p });
 
 					foreach (var otherProductCode in productCodes)
 					{

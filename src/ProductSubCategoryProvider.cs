@@ -175,11 +175,10 @@ namespace DataLayer
             var listProductCategory = new List<ProductSubCategoryEntity>();
             using (var contex = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                // With no sort data or no direction, the page follows the database's default row
-                // order.
+                // With no sort data or no direction, the page follows the Id order.
                 if ((data == null) || (data.ListSortDirection == null))
                 {
-                    listProductCategory = (from p in contex.ProductSubCategories.Where(condition).Skip(startingIndex)
+                    listProductCategory = (from p in contex.ProductSubCategories.Where(condition).OrderBy(p => p.Id).Skip(startingIndex)
                                            .Take(numberOfRecords)
                                            select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
                     return listProductCategory;

@@ -89,11 +89,10 @@ namespace DataLayer
             var listMessage = new List<SentMessageEntity>();
             using (var contex = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                // Without sort data or a direction the page follows the database's default row
-                // order.
+                // Without sort data or a direction the page follows the Id order.
                 if ((data == null) || (data.ListSortDirection == null))
                 {
-                    var listMessageIds1 = (from p in contex.SentMessage.Where(condition).Skip(startingIndex)
+                    var listMessageIds1 = (from p in contex.SentMessage.Where(condition).OrderBy(p => p.Id).Skip(startingIndex)
                                            .Take(numberOfRecords)
                                            select new { Message = p });
                     foreach (var i in listMessageIds1)

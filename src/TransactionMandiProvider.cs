@@ -158,13 +158,14 @@ namespace DataLayer
             List<TransactionHeadListEntity> result = new List<TransactionHeadListEntity>();
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                // With no sort direction, the page is taken first and then grouped by Date. One
-                // entry is added per distinct date, carrying a header with that date.
+                // With no sort direction, the page is taken in Id order first and then grouped by
+                // Date. One entry is added per distinct date, carrying a header with that date.
                 if (filter.ListSortDirection == null)
                 {
                     var x = CommonProviderFunc.GetExpressionForCompany();
                     var transactionHeads = db.TransactionHeader.Where(x)
                                                                .Where(condition)
+                                                               .OrderBy(h => h.Id)
                                                                .Skip(startingIndex)
                                                                .Take(numberOfRecords)
                                                                .GroupBy(h => h.Date);

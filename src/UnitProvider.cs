@@ -143,7 +143,7 @@ namespace DataLayer
                 if(sortDataObj == null || !sortDataObj.ListSortDirection.HasValue)
                 {
                     unitEntityTable = 
-                        context.Unit.Where(condition).Skip(startingIndex).Take(numberOfRecords).Select(p => new UnitEntity { Name = p.Name, Id = p.Id }).ToList();
+                        context.Unit.Where(condition).OrderBy(p => p.Id).Skip(startingIndex).Take(numberOfRecords).Select(p => new UnitEntity { Name = p.Name, Id = p.Id }).ToList();
 
                     return unitEntityTable;
                 }
