@@ -175,7 +175,7 @@ namespace DataLayer
                 {
                     var par = Expression.Parameter(typeof(AlternateUnitEntity), "u");
                     var columnNameExpr = Expression.Lambda<Func<AlternateUnitEntity, object>>(
-                        Expression.Property(par, sort_data.ColumnName), par);
+                        Expression.Convert(Expression.Property(par, sort_data.ColumnName), typeof(object)), par);
                     if (sort_data.ListSortDirection == ListSortDirection.Ascending)
                         list = context.AlternateUnit.OrderBy(columnNameExpr).Where(condition).Skip(startingIndex)
                             .Take(numberOfRecords).Select(p => new AlternateUnitEntity

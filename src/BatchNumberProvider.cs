@@ -166,9 +166,8 @@ namespace DataLayer
 
                     var parameter = System.Linq.Expressions.Expression.Parameter(typeof(BatchNumberEntity), "u");
                     var column = System.Linq.Expressions.Expression.Property(parameter, sortParam.ColumnName);
-                    // The lambda is typed to return object, so the sorted column must be a
-                    // reference type for Expression.Lambda to accept it.
-                    var sortExpression = System.Linq.Expressions.Expression.Lambda<Func<BatchNumberEntity, object>>(column, parameter);
+                    // The column is boxed to object, so one lambda type serves columns of any type.
+                    var sortExpression = System.Linq.Expressions.Expression.Lambda<Func<BatchNumberEntity, object>>(System.Linq.Expressions.Expression.Convert(column, typeof(object)), parameter);
                     if (sortParam.ListSortDirection == System.ComponentModel.ListSortDirection.Ascending)
                     {
                         // Sorting comes before Skip and Take, so each page is cut from the same

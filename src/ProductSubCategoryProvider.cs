@@ -195,7 +195,7 @@ namespace DataLayer
                 ParameterExpression parameter = Expression.Parameter(typeof(ProductSubCategoryEntity), "u");
                 // The lambda returns object, so a value-type column is boxed inside the
                 // expression.
-                var orderExpresion = Expression.Lambda<System.Func<ProductSubCategoryEntity, object>>(Expression.Property(parameter, data.ColumnName), parameter);
+                var orderExpresion = Expression.Lambda<System.Func<ProductSubCategoryEntity, object>>(Expression.Convert(Expression.Property(parameter, data.ColumnName), typeof(object)), parameter);
                 if (data.ListSortDirection == System.ComponentModel.ListSortDirection.Ascending)
                 {
 

@@ -113,7 +113,7 @@ namespace DataLayer
                 ParameterExpression parameter = Expression.Parameter(typeof(SentMessageEntity), "u");
                 // The sort key is built from the requested column name and typed as object, so any
                 // property type fits.
-                var orderExpresion = Expression.Lambda<System.Func<SentMessageEntity, object>>(Expression.Property(parameter, data.ColumnName), parameter);
+                var orderExpresion = Expression.Lambda<System.Func<SentMessageEntity, object>>(Expression.Convert(Expression.Property(parameter, data.ColumnName), typeof(object)), parameter);
 
                 if (data.ListSortDirection == System.ComponentModel.ListSortDirection.Ascending)
                 {

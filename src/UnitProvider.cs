@@ -155,7 +155,7 @@ namespace DataLayer
 
                 var parameter = System.Linq.Expressions.Expression.Parameter(typeof(UnitEntity), "u");
                 var sortExpression = System.Linq.Expressions.Expression.Lambda<Func<UnitEntity, object>>
-                            (System.Linq.Expressions.Expression.Property(parameter, sortDataObj.ColumnName), parameter);
+                            (System.Linq.Expressions.Expression.Convert(System.Linq.Expressions.Expression.Property(parameter, sortDataObj.ColumnName), typeof(object)), parameter);
 
 
                 if (sortDataObj.ListSortDirection == System.ComponentModel.ListSortDirection.Ascending)
