@@ -35,8 +35,9 @@ namespace DataLayer
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
-            // connect to sql
-            optionsBuilder.UseMySQL(_connectionString);
+            // connect to sql, unless the context was built with its options
+            if (!optionsBuilder.IsConfigured)
+                optionsBuilder.UseMySQL(_connectionString);
         }
     }
 }

@@ -36,7 +36,9 @@ namespace DataLayer
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
-            // connect to sql
+            // connect to sql, unless the context was built with its options
+            if (optionsBuilder.IsConfigured)
+                return;
             var cs = CommonLib.CommonFunc.GetConnectionString(null, Common.CommonInfo.DatabaseName, Common.CommonInfo.SystemFilePath);
             optionsBuilder.UseSqlite(cs);
         }

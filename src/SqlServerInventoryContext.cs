@@ -34,8 +34,9 @@ namespace DataLayer
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
-            // connect to sql
-            optionsBuilder.UseSqlServer(_connectionString);
+            // connect to sql, unless the context was built with its options
+            if (!optionsBuilder.IsConfigured)
+                optionsBuilder.UseSqlServer(_connectionString);
         }
     }
 }

@@ -40,6 +40,10 @@ namespace DataLayer.Tests
             CommonInfo.UseMySQLProvider = false;
             using (var context = SuperInventoryContext.GetObject(null))
                 Assert.IsType<SqlServerInventoryContext>(context);
+
+            const string given = "Data Source=localhost;Initial Catalog=given";
+            using (var context = new SqlServerInventoryContext(new DbContextOptionsBuilder<SqlServerInventoryContext>().UseSqlServer(given).Options))
+                Assert.StartsWith(given, context.Database.GetConnectionString());
         }
 
         [Fact]
