@@ -300,7 +300,7 @@ namespace DataLayer
                 }
 
                 var openingBalances = (from partner in partners
-                                       where partner.Name.ToLower().Contains(filter.SearchText) && partner.OpeningBalance > 0
+                                       where partner.Name.ToLower().Contains(searchText.ToLower()) && partner.OpeningBalance > 0
                                        select new TransactionHeadListEntity(null, partner, partner.OpeningBalance.GetValueOrDefault(), "")).ToList();
 
                 // Partners that already have a transaction sum are not added again from their
