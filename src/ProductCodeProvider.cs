@@ -100,21 +100,20 @@ namespace DataLayer
 
 		public static List<ProductCodeEntity> GetUnSoldProductCode(Expression<Func<ProductCodeEntity, Boolean>> condition, String productId)
 		{
-			List<ProductCodeEntity> productCodeList = new List<ProductCodeEntity>();
-
 			SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString);
 
 			// The context is disposed in finally because the query is materialised with ToList
 			// before returning, so no lazy query outlives it.
 			try
 			{
-				// A code counts as unsold when it has no type 1 or 6 rows, or when its type 1, 6
-				// and 8 rows number fewer than its type 0, 4 and 7 rows. Example: two type 0 rows
-				// and one type 1 row gives 1 < 2, so the code is listed.
+				// A code counts as unsold when it has no Sales or OpeningClosing rows, or when its
+				// Sales, OpeningClosing and SalesPurchase rows number fewer than its Purchase,
+				// SalesReturn and type 7 rows. Example: two Purchase rows and one Sales row gives
+				// 1 < 2, so the code is listed.
 				List<ProductCodeEntity> productCodes = db.ProductCodes.Where(condition)
-					.Where(p => db.TransactionProductCode.Where(x => ((int)x.TransactionType == 1 || (int)x.TransactionType == 6) && x.ProductCodeId == p.Id).Count() == 0 ||
-						db.TransactionProductCode.Where(x => ((int)x.TransactionType == 1 || (int)x.TransactionType == 6 || (int)x.TransactionType == 8) && x.ProductCodeId == p.Id).Count() <
-							db.TransactionProductCode.Where(x => ((int)x.TransactionType == 0 || (int)x.TransactionType == 4 || (int)x.TransactionType == 7) && x.ProductCodeId == p.Id).Count())
+					.Where(p => db.TransactionProductCode.Where(x => (x.TransactionType == TransactionType.Sales || x.TransactionType == TransactionType.OpeningClosing) && x.ProductCodeId == p.Id).Count() == 0 ||
+						db.TransactionProductCode.Where(x => (x.TransactionType == TransactionType.Sales || x.TransactionType == TransactionType.OpeningClosing || x.TransactionType == TransactionType.SalesPurchase) && x.ProductCodeId == p.Id).Count() <
+							db.TransactionProductCode.Where(x => (x.TransactionType == TransactionType.Purchase || x.TransactionType == TransactionType.SalesReturn || (int)x.TransactionType == 7) && x.ProductCodeId == p.Id).Count())
 					.ToList();
 
 				return productCodes;
@@ -134,17 +133,15 @@ namespace DataLayer
 
 		public static List<ProductCodeEntity> GetSoldProductCode(Expression<Func<ProductCodeEntity, Boolean>> condition, String productId)
 		{
-			List<ProductCodeEntity> productCodeList = new List<ProductCodeEntity>();
-
 			SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString);
 
 			try
 			{
-				// A code counts as sold only while its type 1 rows outnumber its type 4 rows;
+				// A code counts as sold only while its Sales rows outnumber its SalesReturn rows;
 				// equal counts, such as one of each, leave it out.
 				List<ProductCodeEntity> productCodes = db.ProductCodes.Where(condition)
-					.Where(p => db.TransactionProductCode.Where(x => (int)x.TransactionType == 1 && x.ProductCodeId == p.Id).Count() >
-						db.TransactionProductCode.Where(x => (int)x.TransactionType == 4 && x.ProductCodeId == p.Id).Count())
+					.Where(p => db.TransactionProductCode.Where(x => x.TransactionType == TransactionType.Sales && x.ProductCodeId == p.Id).Count() >
+						db.TransactionProductCode.Where(x => x.TransactionType == TransactionType.SalesReturn && x.ProductCodeId == p.Id).Count())
 					.ToList();
 
 				return productCodes;

@@ -1,7 +1,7 @@
 namespace CommonLib
 {
     /// <summary>
-    /// Stored as int; the stock rules compare the raw numbers, so they must not change.
+    /// Stored as int, so the numbers must not change.
     /// </summary>
     public enum TransactionType
     {
