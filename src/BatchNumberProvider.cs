@@ -29,45 +29,45 @@ namespace DataLayer
         #endregion
 
         /// <summary>
-        /// Adds the specified product code.
+        /// Adds the specified batch number.
         /// </summary>
-        /// <param name="productCode">The batch number.</param>
+        /// <param name="batchNumber">The batch number.</param>
         /// <returns>
         /// <c>true</c> if added specified batch number; otherwise, <c>false</c>.
         /// </returns>
-        public static bool Add(BatchNumberEntity productCode)
+        public static bool Add(BatchNumberEntity batchNumber)
         {
             // A null entity is reported as a failed add rather than passed on.
-            if (productCode == null)
+            if (batchNumber == null)
                 return false;
-            return DatabaseConnection.Add(productCode);
+            return DatabaseConnection.Add(batchNumber);
         }
 
         /// <summary>
-        /// Modifies the specified product code.
+        /// Modifies the specified batch number.
         /// </summary>
-        /// <param name="productCode">The batch number.</param>
+        /// <param name="batchNumber">The batch number.</param>
         /// <returns>
         /// <c>true</c> if modify specified batch number; otherwise, <c>false</c>.
         /// </returns>
-        public static bool Modify(BatchNumberEntity productCode)
+        public static bool Modify(BatchNumberEntity batchNumber)
         {
             // The match is by Id, so the entity's Id must already exist for the modify to apply.
-            if (productCode == null)
+            if (batchNumber == null)
                 return false;
-            return DatabaseConnection.Modify(productCode, p => p.Id == productCode.Id);
+            return DatabaseConnection.Modify(batchNumber, p => p.Id == batchNumber.Id);
         }
 
         /// <summary>
-        /// Removes the specified product code.
+        /// Removes the specified batch number.
         /// </summary>
-        /// <param name="productCode">The batch number.</param>
+        /// <param name="batchNumber">The batch number.</param>
         /// <returns>
         /// <c>true</c> if remove specified batch number; otherwise, <c>false</c>.
         /// </returns>
-        public static bool Remove(BatchNumberEntity productCode)
+        public static bool Remove(BatchNumberEntity batchNumber)
         {
-            return DatabaseConnection.Remove<BatchNumberEntity>(p => p.Id == productCode.Id);
+            return DatabaseConnection.Remove<BatchNumberEntity>(p => p.Id == batchNumber.Id);
         }
 
         /// <summary>
@@ -100,7 +100,6 @@ namespace DataLayer
 
         public static List<BatchNumberEntity> GetUnSoldProductCode(System.Linq.Expressions.Expression<Func<BatchNumberEntity, bool>> condition, string productId)
         {
-            List<BatchNumberEntity> batchNumberList = new List<BatchNumberEntity>();
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
                 // A batch counts as unsold when it has no OpeningClosing or Sales rows, or when
@@ -110,25 +109,23 @@ namespace DataLayer
                 // counted on both sides. The caller's condition is applied in the database. After
                 // ToList, the productId check and three count queries per batch run in memory, so
                 // db must stay open until the final ToList.
-                return db.BatchNumbers.Where(condition).ToList().Where(p => (db.TransactionProductCode.Where(x => ((int)x.TransactionType == (int)TransactionType.OpeningClosing || (int)x.TransactionType == (int)TransactionType.Sales) && x.ProductCodeId == p.Id).ToList().Count == 0 || db.TransactionProductCode.Where(x => ((int)x.TransactionType == (int)TransactionType.OpeningClosing || (int)x.TransactionType == (int)TransactionType.Sales || (int)x.TransactionType == (int)TransactionType.SalesPurchase) && x.ProductCodeId == p.Id).ToList().Count < db.TransactionProductCode.Where(x => ((int)x.TransactionType == (int)TransactionType.OpeningClosing || (int)x.TransactionType == (int)TransactionType.SalesReturn || (int)x.TransactionType == (int)TransactionType.Purchase) && x.ProductCodeId == p.Id).ToList().Count) && p.ProductId == productId).ToList();
+                return db.BatchNumbers.Where(condition).ToList().Where(p => (db.TransactionProductCode.Where(x => (x.TransactionType == TransactionType.OpeningClosing || x.TransactionType == TransactionType.Sales) && x.ProductCodeId == p.Id).ToList().Count == 0 || db.TransactionProductCode.Where(x => (x.TransactionType == TransactionType.OpeningClosing || x.TransactionType == TransactionType.Sales || x.TransactionType == TransactionType.SalesPurchase) && x.ProductCodeId == p.Id).ToList().Count < db.TransactionProductCode.Where(x => (x.TransactionType == TransactionType.OpeningClosing || x.TransactionType == TransactionType.SalesReturn || x.TransactionType == TransactionType.Purchase) && x.ProductCodeId == p.Id).ToList().Count) && p.ProductId == productId).ToList();
             }
         }
 
         public static List<BatchNumberEntity> GetBatchNumbers(System.Linq.Expressions.Expression<Func<BatchNumberEntity, bool>> condition, TransactionType transactionType)
         {
-            List<BatchNumberEntity> batchNumberList = new List<BatchNumberEntity>();
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
                 // Keeps only batches with no TransactionProductCode row of the given
                 // transactionType. An empty transaction table returns every batch matching the
                 // condition.
-                return db.BatchNumbers.Where(condition).Where(p => !db.TransactionProductCode.Where(x => (int)x.TransactionType == (int)transactionType).Any(t => t.ProductCodeId == p.Id)).ToList();
+                return db.BatchNumbers.Where(condition).Where(p => !db.TransactionProductCode.Where(x => x.TransactionType == transactionType).Any(t => t.ProductCodeId == p.Id)).ToList();
             }
         }
 
         public static List<BatchNumberEntity> GetBatchNumbers(System.Linq.Expressions.Expression<Func<BatchNumberEntity, bool>> condition)
         {
-            List<BatchNumberEntity> batchNumberList = new List<BatchNumberEntity>();
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
                 return db.BatchNumbers.Where(condition).ToList();
