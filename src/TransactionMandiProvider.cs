@@ -35,7 +35,7 @@ namespace DataLayer
 
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                using (IDbContextTransaction ctx = db.Database.BeginTransaction())
+                using (IDbContextTransaction transaction = db.Database.BeginTransaction())
                 {
                     try
                     {
@@ -107,14 +107,14 @@ namespace DataLayer
                                 db.TransactionBody.Add(item.Body);
                             }
                             db.SaveChanges();
-                            ctx.Commit();
+                            transaction.Commit();
                             result = true;
                         }
                     }
                     catch (Exception ex)
                     {
                         // Rolling back discards the header save as well as the line changes.
-                        ctx.Rollback();
+                        transaction.Rollback();
                         log.Error("Cannot add or modify a transaction.", ex);
                     }
                 }
@@ -133,11 +133,11 @@ namespace DataLayer
             List<TransactionMandiBodyListEntity> result = new List<TransactionMandiBodyListEntity>();
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                var x = CommonProviderFunc.GetExpressionForCompanyWithTransactionBody();
-                var y = CommonProviderFunc.GetExpressionForCompanyWithProductEntity();
-                var transactionBodies = db.TransactionBody.Where(x)
+                var bodyFilter = CommonProviderFunc.GetExpressionForCompanyWithTransactionBody();
+                var productFilter = CommonProviderFunc.GetExpressionForCompanyWithProductEntity();
+                var transactionBodies = db.TransactionBody.Where(bodyFilter)
                                                           .Where(condition);
-                var products = db.Products.Where(y);
+                var products = db.Products.Where(productFilter);
                 // Left join, so a line whose product is missing or filtered out by company still
                 // appears, with a null product.
                 var query = from b in transactionBodies
@@ -162,8 +162,8 @@ namespace DataLayer
                 // Date. One entry is added per distinct date, carrying a header with that date.
                 if (filter.ListSortDirection == null)
                 {
-                    var x = CommonProviderFunc.GetExpressionForCompany();
-                    var transactionHeads = db.TransactionHeader.Where(x)
+                    var companyFilter = CommonProviderFunc.GetExpressionForCompany();
+                    var transactionHeads = db.TransactionHeader.Where(companyFilter)
                                                                .Where(condition)
                                                                .OrderBy(h => h.Id)
                                                                .Skip(startingIndex)
@@ -186,17 +186,17 @@ namespace DataLayer
                 
                 if (filter.ListSortDirection == ListSortDirection.Ascending)
                 {
-                    var y = CommonProviderFunc.GetExpressionForCompany();
-                    var z = CommonProviderFunc.GetExpressionForCompanyWithParty();
+                    var companyFilter = CommonProviderFunc.GetExpressionForCompany();
+                    var partnerFilter = CommonProviderFunc.GetExpressionForCompanyWithParty();
                     
                     // Ordering is applied before the caller's condition and paging, so Skip and
                     // Take work on the sorted rows.
-                    var transactionHeads = db.TransactionHeader.Where(y)
+                    var transactionHeads = db.TransactionHeader.Where(companyFilter)
                                                                .OrderBy(orderBy)
                                                                .Where(condition)
                                                                .Skip(startingIndex)
                                                                .Take(numberOfRecords);
-                    var partners = db.Partners.Where(z);
+                    var partners = db.Partners.Where(partnerFilter);
                     var query = from h in transactionHeads
                                 join p in partners on h.PartnerId equals p.Id into PartJoin
                                 from subp in PartJoin.DefaultIfEmpty()
@@ -209,14 +209,14 @@ namespace DataLayer
                 }
                 else
                 {
-                    var x = CommonProviderFunc.GetExpressionForCompany();
-                    var y = CommonProviderFunc.GetExpressionForCompanyWithParty();
-                    var transactionHeads = db.TransactionHeader.Where(x)
+                    var companyFilter = CommonProviderFunc.GetExpressionForCompany();
+                    var partnerFilter = CommonProviderFunc.GetExpressionForCompanyWithParty();
+                    var transactionHeads = db.TransactionHeader.Where(companyFilter)
                                                                .OrderByDescending(orderBy)
                                                                .Where(condition)
                                                                .Skip(startingIndex)
                                                                .Take(numberOfRecords);
-                    var partners = db.Partners.Where(y);
+                    var partners = db.Partners.Where(partnerFilter);
                     var query = from h in transactionHeads
                                 join p in partners on h.PartnerId equals p.Id into PartJoin
                                 from subp in PartJoin.DefaultIfEmpty()
@@ -278,10 +278,10 @@ namespace DataLayer
             List<TransactionHeadListEntity> result = new List<TransactionHeadListEntity>();
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                var x = CommonProviderFunc.GetExpressionForCompany();
-                var y = CommonProviderFunc.GetExpressionForCompanyWithParty();
-                var transactionHeads = db.TransactionHeader.Where(x).Where(condition);
-                var partners = db.Partners.Where(y);
+                var companyFilter = CommonProviderFunc.GetExpressionForCompany();
+                var partnerFilter = CommonProviderFunc.GetExpressionForCompanyWithParty();
+                var transactionHeads = db.TransactionHeader.Where(companyFilter).Where(condition);
+                var partners = db.Partners.Where(partnerFilter);
                                 
                 // ToList runs the head query here, so the grouping, sum and partner join below run
                 // in memory. The partners join enumerates that query once for each group.
@@ -318,23 +318,23 @@ namespace DataLayer
             List<TransactionBodyEntity> result = new List<TransactionBodyEntity>();
             using (SuperInventoryContext db = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                var x = CommonProviderFunc.GetExpressionForCompany();
-                var y = CommonProviderFunc.GetExpressionForCompanyWithParty();
-                var w = CommonProviderFunc.GetExpressionForCompanyWithProductEntity();
-                var v = CommonProviderFunc.GetExpressionForCompanyWithTransactionBody();
-                var transactionHeads = db.TransactionHeader.Where(x).Where(conditionHead);
-                var partners = db.Partners.Where(y);
-                var query1 = from h in transactionHeads
-                             join p in partners on h.PartnerId equals p.Id into PartJoin
-                             from subp in PartJoin.DefaultIfEmpty()
-                             select new { Head = h, Partner = subp };
+                var companyFilter = CommonProviderFunc.GetExpressionForCompany();
+                var partnerFilter = CommonProviderFunc.GetExpressionForCompanyWithParty();
+                var productFilter = CommonProviderFunc.GetExpressionForCompanyWithProductEntity();
+                var bodyFilter = CommonProviderFunc.GetExpressionForCompanyWithTransactionBody();
+                var transactionHeads = db.TransactionHeader.Where(companyFilter).Where(conditionHead);
+                var partners = db.Partners.Where(partnerFilter);
+                var headsWithPartners = from h in transactionHeads
+                                        join p in partners on h.PartnerId equals p.Id into PartJoin
+                                        from subp in PartJoin.DefaultIfEmpty()
+                                        select new { Head = h, Partner = subp };
 
                 // The lines are queried once per header. Product join results are discarded and
                 // only the line entities are returned.
-                foreach (var record in query1)
+                foreach (var record in headsWithPartners)
                 {
-                    var transactionBodies = db.TransactionBody.Where(v);
-                    var products = db.Products.Where(w);
+                    var transactionBodies = db.TransactionBody.Where(bodyFilter);
+                    var products = db.Products.Where(productFilter);
                     var query = from b in transactionBodies.Where(body => body.TransactionId == record.Head.Id)
                                 join p in products on b.ProductId equals p.Id into prodJoin
                                 from subp in prodJoin.DefaultIfEmpty()
