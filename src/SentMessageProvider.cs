@@ -59,8 +59,8 @@ namespace DataLayer
             var list = new List<SentMessageEntity>();
             using (var contex = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                var smsProductIds = from p in contex.SentMessage.Where(condition) select new { SentMessageEntity = p };
-                foreach (var i in smsProductIds)
+                var messages = from p in contex.SentMessage.Where(condition) select new { SentMessageEntity = p };
+                foreach (var i in messages)
                 {
                     list.Add(i.SentMessageEntity);
                 }
@@ -72,7 +72,7 @@ namespace DataLayer
             List<SentMessageEntity> listMessage = new List<SentMessageEntity>();
             using (var contex = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
-                listMessage = contex.SentMessage.Where(condition).ToList().ToList();
+                listMessage = contex.SentMessage.Where(condition).ToList();
             }
             return listMessage;
         }
@@ -92,10 +92,10 @@ namespace DataLayer
                 // Without sort data or a direction the page follows the Id order.
                 if ((data == null) || (data.ListSortDirection == null))
                 {
-                    var listMessageIds1 = (from p in contex.SentMessage.Where(condition).OrderBy(p => p.Id).Skip(startingIndex)
-                                           .Take(numberOfRecords)
-                                           select new { Message = p });
-                    foreach (var i in listMessageIds1)
+                    var idOrderedMessages = (from p in contex.SentMessage.Where(condition).OrderBy(p => p.Id).Skip(startingIndex)
+                                             .Take(numberOfRecords)
+                                             select new { Message = p });
+                    foreach (var i in idOrderedMessages)
                     {
                         listMessage.Add(i.Message);
                     }
@@ -118,17 +118,17 @@ namespace DataLayer
                 if (data.ListSortDirection == System.ComponentModel.ListSortDirection.Ascending)
                 {
 
-                    var messageId = from p in contex.SentMessage.OrderBy(orderExpresion).Where(condition).Skip(startingIndex).Take(numberOfRecords)
-                                    select new { Message = p };
-                    foreach (var i in messageId)
+                    var ascendingMessages = from p in contex.SentMessage.OrderBy(orderExpresion).Where(condition).Skip(startingIndex).Take(numberOfRecords)
+                                            select new { Message = p };
+                    foreach (var i in ascendingMessages)
                     {
                         listMessage.Add(i.Message);
                     }
                     return listMessage;
                 }
-                var listMessageIds2 = (from p in contex.SentMessage.OrderByDescending(orderExpresion).Where(condition).Skip(startingIndex).Take(numberOfRecords)
-                                       select new { Message = p });
-                foreach (var i in listMessageIds2)
+                var descendingMessages = (from p in contex.SentMessage.OrderByDescending(orderExpresion).Where(condition).Skip(startingIndex).Take(numberOfRecords)
+                                          select new { Message = p });
+                foreach (var i in descendingMessages)
                 {
                     listMessage.Add(i.Message);
                 }
