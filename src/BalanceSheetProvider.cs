@@ -24,7 +24,6 @@ namespace DataLayer
         /// </summary>
         public static List<BalanceSheetEntity> ListBody(Expression<Func<BalanceSheetEntity, bool>> condition)
         {
-            List<BalanceSheetEntity> presult = new List<BalanceSheetEntity>();
             using (var context = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
                 Expression<Func<BalanceSheetEntity, bool>> expression = GetExpressionForCompanyWithTransactionBody();
@@ -60,9 +59,7 @@ namespace DataLayer
         /// <returns></returns>
         public static bool IsExistBody(Expression<Func<TransactionBodyEntity, bool>> condition)
         {
-            bool isExists = false;
-            isExists = DatabaseConnection.IsExist(condition);
-            return isExists;
+            return DatabaseConnection.IsExist(condition);
         }
 
         /// <summary>

@@ -50,8 +50,6 @@ namespace DataLayer.DataProvider
         internal static Expression<Func<TransactionHeadEntity, bool>> GetExpressionForCompany()
         {
 
-            var  mapper= new CommonFuncDI();
-            
             bool isEveryCompanyHasSeparateCustomers = Common.CommonInfo.IsSeparateCustomersForEveryCompany;
             string companyId= Common.CommonInfo.SelectedCompanyId;
 
