@@ -74,16 +74,16 @@ namespace DataLayer.DataProvider
 
                 // Loads every document for the partner with full image data, newest first; an
                 // unknown partner gives an empty list.
-                var paginatedResult = await query.ToListAsync();
+                var documents = await query.ToListAsync();
 
-                foreach (var item in paginatedResult)
+                foreach (var item in documents)
                 {
                     // Makes sure each image has a disk copy; a file that already exists is kept
                     // and not rewritten.
                     item.TempFilePath = SaveTempFile(item);
                 }
 
-                foreach (var item in paginatedResult)
+                foreach (var item in documents)
                 {
                     imageModels.Add(new ImageModel()
                     {

@@ -99,16 +99,16 @@ namespace DataLayer.DataProvider
 
                 // Loads all documents for the head, newest first, with full image data; none found
                 // gives an empty list.
-                var paginatedResult = await query.ToListAsync();
+                var documents = await query.ToListAsync();
 
-                foreach (var item in paginatedResult)
+                foreach (var item in documents)
                 {
                     // Writes a missing disk copy; files already there are reused as they are.
                     item.TempFilePath = SaveTempFile(item);
                 }
 
 
-                foreach (var item in paginatedResult)
+                foreach (var item in documents)
                 {
                     imageModels.Add(new ImageModel()
                     {
