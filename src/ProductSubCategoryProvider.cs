@@ -33,13 +33,13 @@ namespace DataLayer
                         {
                             // The query is kept unexecuted so it can be run again after the insert
                             // to read back the stored row and its id.
-                            var product = from p in contex.ProductSubCategories where p.Name == name select p;
-                            var subCategory = product.FirstOrDefault();
+                            var subCategories = from p in contex.ProductSubCategories where p.Name == name select p;
+                            var subCategory = subCategories.FirstOrDefault();
                             if (subCategory == null)
                             {
                                 contex.ProductSubCategories.Add(new ProductSubCategoryEntity() { Name = name });
                                 contex.SaveChanges();
-                                subCategory = product.FirstOrDefault();
+                                subCategory = subCategories.FirstOrDefault();
                             }
                             subCategoryId = subCategory.Id;
                             trans.Commit();
@@ -74,8 +74,8 @@ namespace DataLayer
                     {
                         try
                         {
-                            var product = from p in contex.ProductSubCategories where p.Id == subCategoryId select p;
-                            var subCategory = product.FirstOrDefault();
+                            var subCategories = from p in contex.ProductSubCategories where p.Id == subCategoryId select p;
+                            var subCategory = subCategories.FirstOrDefault();
                             name = subCategory?.Name;
 
                             trans.Commit();
@@ -172,16 +172,16 @@ namespace DataLayer
         {
 
             SortData data = (SortData)sortData;
-            var listProductCategory = new List<ProductSubCategoryEntity>();
+            var listProductSubCategory = new List<ProductSubCategoryEntity>();
             using (var contex = SuperInventoryContext.GetObject(DatabaseConnection.ConnectionString))
             {
                 // With no sort data or no direction, the page follows the Id order.
                 if ((data == null) || (data.ListSortDirection == null))
                 {
-                    listProductCategory = (from p in contex.ProductSubCategories.Where(condition).OrderBy(p => p.Id).Skip(startingIndex)
-                                           .Take(numberOfRecords)
-                                           select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
-                    return listProductCategory;
+                    listProductSubCategory = (from p in contex.ProductSubCategories.Where(condition).OrderBy(p => p.Id).Skip(startingIndex)
+                                              .Take(numberOfRecords)
+                                              select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
+                    return listProductSubCategory;
                 }
 
                 // A column name that is not a property of the entity yields an empty list rather
@@ -200,16 +200,16 @@ namespace DataLayer
                 {
 
 
-                    listProductCategory = (from p in contex.ProductSubCategories.OrderBy(orderExpresion).Where(condition).Skip(startingIndex).Take(numberOfRecords)
-                                           select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
-                    return listProductCategory;
+                    listProductSubCategory = (from p in contex.ProductSubCategories.OrderBy(orderExpresion).Where(condition).Skip(startingIndex).Take(numberOfRecords)
+                                              select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
+                    return listProductSubCategory;
 
                 }
 
-                listProductCategory = (from p in contex.ProductSubCategories.OrderByDescending(orderExpresion).Where(condition).Skip(startingIndex)
-                                       .Take(numberOfRecords)
-                                       select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
-                return listProductCategory;
+                listProductSubCategory = (from p in contex.ProductSubCategories.OrderByDescending(orderExpresion).Where(condition).Skip(startingIndex)
+                                          .Take(numberOfRecords)
+                                          select new ProductSubCategoryEntity() { Name = p.Name, Id = p.Id, CategoryId = p.CategoryId }).ToList();
+                return listProductSubCategory;
             }
         }
     }
