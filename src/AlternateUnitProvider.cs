@@ -173,11 +173,11 @@ namespace DataLayer
                 }
                 else
                 {
-                    var par = Expression.Parameter(typeof(AlternateUnitEntity), "u");
-                    var columnNameExpr = Expression.Lambda<Func<AlternateUnitEntity, object>>(
-                        Expression.Convert(Expression.Property(par, sort_data.ColumnName), typeof(object)), par);
+                    var parameter = Expression.Parameter(typeof(AlternateUnitEntity), "u");
+                    var sortExpression = Expression.Lambda<Func<AlternateUnitEntity, object>>(
+                        Expression.Convert(Expression.Property(parameter, sort_data.ColumnName), typeof(object)), parameter);
                     if (sort_data.ListSortDirection == ListSortDirection.Ascending)
-                        list = context.AlternateUnit.OrderBy(columnNameExpr).Where(condition).Skip(startingIndex)
+                        list = context.AlternateUnit.OrderBy(sortExpression).Where(condition).Skip(startingIndex)
                             .Take(numberOfRecords).Select(p => new AlternateUnitEntity
                             {
                                 Name = p.Name,
@@ -185,7 +185,7 @@ namespace DataLayer
                                 ParentUnitId = p.ParentUnitId
                             }).ToList();
                     else
-                        list = context.AlternateUnit.OrderByDescending(columnNameExpr).Where(condition)
+                        list = context.AlternateUnit.OrderByDescending(sortExpression).Where(condition)
                             .Skip(startingIndex).Take(numberOfRecords).Select(p => new AlternateUnitEntity
                             {
                                 Name = p.Name,
